@@ -211,9 +211,7 @@ public class MobileAdsManager : MonoBehaviour
 
     public bool isRewardedAdReady()
     {
-        // This checks the default placement, not rewardString, so it can report ready while
-        // ShowRewardedAd does nothing.
-        return Advertisement.IsReady();
+        return Advertisement.IsReady(rewardString);
     }
 
     public bool isVideoAdReady()

@@ -1,0 +1,9 @@
+using System;
+
+public class AceEvents
+{
+    public static EventHandler showAds;
+    public static EventHandler showVideo;
+    public static EventHandler CheckIfVideoAvailable;
+    public static EventHandler showRewardedCoinPanel;
+}
