@@ -20,6 +20,7 @@ public class AdManager : MonoBehaviour
     {
         AceEvents.showAds -= ShowAd; 
         AceEvents.showVideo -= ShowRewardedAd;
+        AceEvents.CheckIfVideoAvailable -= CheckIfVideoAvailable;
     }
 
     private void CheckIfVideoAvailable(object obj, EventArgs args)
@@ -29,7 +30,7 @@ public class AdManager : MonoBehaviour
 
     bool isVideoAdAvailable()
     {
-        return Advertisement.IsReady();
+        return Advertisement.IsReady(rewardString);
     }
 
     public void ShowAd(object obj, EventArgs args)

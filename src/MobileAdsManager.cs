@@ -135,6 +135,7 @@ public class MobileAdsManager : MonoBehaviour
     {
         AceEvents.showAds -= ShowAd;
         AceEvents.showVideo -= ShowRewardedAd;
+        AceEvents.CheckIfVideoAvailable -= CheckIfVideoAvailable;
     }
 
     private void CheckIfVideoAvailable(object obj, EventArgs args) {
@@ -142,7 +143,7 @@ public class MobileAdsManager : MonoBehaviour
     }
 
     bool isVideoAdAvailable() {
-        return Advertisement.IsReady();
+        return Advertisement.IsReady(rewardString);
     }
 
     public void ShowAd(object obj, EventArgs args)

@@ -29,10 +29,10 @@ public class AdJobsTests : IDisposable
     [Theory]
     [InlineData("AdManager")]
     [InlineData("MobileAdsManager")]
-    public void VideoCheckAsksTheDefaultVideo(string manager)
+    public void VideoCheckAsksTheRewardedVideo(string manager)
     {
         Ace_IngameUiControl.canShowVideo = true;
-        Assert.Contains("canShowVideo=False", Run(manager, "menu", "video", "Finished"));
+        Assert.Contains("canShowVideo=False", Run(manager, "menu", "rewardedVideo", "Finished"));
         Program.Step("check");
         Assert.True(Ace_IngameUiControl.canShowVideo);
     }
