@@ -89,9 +89,8 @@ public class AdManager : MonoBehaviour
     {
         Debug.Log("********user watched complete video ***");
 
-        // Screen index 0 is treated as the menu, so coins are granted there; any other screen gets
-        // a respawn instead.
-        if ((int)MainMenuScreens.currentScreen == 0)
+        // The menu screen grants coins; any other screen gets a respawn instead.
+        if (MainMenuScreens.currentScreen == MainMenuScreens.Screens.Menu)
         {
             TotalCoins.Static.AddCoins(currencyAmountToAward);
         }
